@@ -1,0 +1,100 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Security;
+using LoginScreenDemo.Business;
+using LoginScreenDemo.ViewModel;
+
+namespace LoginScreenDemo.Controllers
+{
+    public class HomeController : Controller
+    {
+        #region Properties
+        LoginManager loginManeger;
+        #endregion
+
+        #region Constructor
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+
+        public HomeController()
+        {
+            loginManeger = new LoginManager();
+        }
+        #endregion
+
+        #region Default Methods
+        /// <summary>
+        /// Intial Page
+        /// </summary>
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        /// <summary>
+        /// Actual Login Page
+        /// </summary>
+        public ActionResult Login()
+        {
+            return View();
+        }
+
+        [HttpPost]
+        public ActionResult Login(LoginVM loginVM)
+        {
+            try
+            {
+                
+                string url = string.Empty; 
+                if (!ModelState.IsValid)
+                    return PartialView("Login", loginVM);
+                bool isValidUser = loginManeger.ValidateLogin(loginVM);
+                if (isValidUser)
+                {  
+                      FormsAuthentication.SetAuthCookie(loginVM.LoginName, false);
+                    Session["LoginName"] = loginVM.LoginName;
+                    Session["Role"] = loginManeger.RollName;
+                    return Content("1");
+                }
+                else
+                {
+                    url = Url.Action("Index", "Home");
+                    ModelState.AddModelError("", "Invalid user name and password!");
+                    return PartialView("Login", loginVM);
+                }
+            }
+            catch(Exception e)
+            {
+                return Content(e.Message.ToString());
+            }   
+           
+            
+        }
+        [Authorize]
+        public ActionResult Logout()
+        {
+            FormsAuthentication.SignOut();
+            Session["LoginName"] = null;
+            Session["Role"] = null;
+            return RedirectToAction("Index");
+        }
+          [Authorize]
+        public ActionResult SiteMap()
+        {
+            return View();
+        }
+        #endregion
+
+        
+
+        
+
+       
+
+        
+
+    }
+}
