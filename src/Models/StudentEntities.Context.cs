@@ -8,8 +8,8 @@
 // ------------------------------------------------------------------------------
 namespace LoginScreenDemo.Models
 {
-    using System.Data.Objects;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects;
+    using System.Data.Entity.Core.EntityClient;
     
     public partial class StudentEntities : ObjectContext
     {

@@ -9,8 +9,8 @@
 namespace LoginScreenDemo.Models
 {
     using System;
-    using System.Data.Objects.DataClasses;
-    using System.Data.EntityClient;
+    using System.Data.Entity.Core.Objects.DataClasses;
+    using System.Data.Entity.Core.EntityClient;
     using System.Runtime.Serialization;
     
     
