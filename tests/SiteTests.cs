@@ -26,7 +26,8 @@ public sealed class Site : IDisposable
         {
             try
             {
-                if (client.GetAsync("/").Result.StatusCode == HttpStatusCode.OK) return;
+                client.GetAsync("/").Result.EnsureSuccessStatusCode();
+                return;
             }
             catch (AggregateException) when (!process.HasExited && waited.Elapsed < TimeSpan.FromMinutes(5)) { }
         }
@@ -41,7 +42,11 @@ public sealed class Site : IDisposable
         return port;
     }
 
-    public void Dispose() => process.Kill(entireProcessTree: true);
+    public void Dispose()
+    {
+        Process.Start("kill", process.Id.ToString())!.WaitForExit();
+        process.WaitForExit();
+    }
 }
 
 public class SiteTests(Site site) : IClassFixture<Site>
