@@ -37,12 +37,18 @@ namespace LoginScreenDemo {
                 {
                     try
                     {
-                        String userName = FormsAuthentication.Decrypt(Request.Cookies[FormsAuthentication
-                            .FormsCookieName].Value).Name;
+                        FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(Request.Cookies[FormsAuthentication
+                            .FormsCookieName].Value);
+                        String userName = ticket.Name;
                         String userRoles = string.Empty;
                         LoginManager logManager = new LoginManager();
-                        userRoles = logManager.GetRole(userName);
-                        e.User = new GenericPrincipal(new GenericIdentity(userName, "Forms"), userRoles.Split(';') );
+                        using (logManager.studentContext)
+                            userRoles = logManager.GetRole(userName);
+                        if (ticket.Expired || userRoles == null)
+                            /* Expired ticket or removed login: the request stays anonymous.*/
+                            e.User = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]);
+                        else
+                            e.User = new GenericPrincipal(new GenericIdentity(userName, "Forms"), userRoles.Split(';') );
                     }
                     catch (Exception)
                     {

@@ -88,6 +88,12 @@ public class SiteTests(Site site) : IClassFixture<Site>
         var answer = await Login(Client(), "moniter", "organizer123");
         Assert.Contains("<form", answer);
         Assert.Contains("Invalid user name and password!", answer);
+
+        // The table holds a salted hash of the password, and that hash doesn't log in itself.
+        var read = Process.Start(new ProcessStartInfo("sqlite3", [Path.Combine(AppContext.BaseDirectory, "../../../../src/App_Data/Student.db"), "SELECT Password FROM tblLogin WHERE LoginName = 'moniter'"]) { RedirectStandardOutput = true })!;
+        var stored = read.StandardOutput.ReadToEnd().Trim();
+        Assert.NotEqual("moniter123", stored);
+        Assert.Contains("Invalid user name and password!", await Login(Client(), "moniter", stored));
     }
 
     [Fact]

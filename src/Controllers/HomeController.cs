@@ -86,6 +86,16 @@ namespace LoginScreenDemo.Controllers
         {
             return View();
         }
+
+        /// <summary>
+        /// Releasing the login manager's context with the controller
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                loginManeger.studentContext.Dispose();
+            base.Dispose(disposing);
+        }
         #endregion
 
         
