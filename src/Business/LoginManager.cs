@@ -8,7 +8,7 @@ namespace LoginScreenDemo.Business
 {
     public class LoginManager :BaseManager
     {
-        public string RollName { get; set; }
+        public string RoleName { get; set; }
 
        /// <summary>
        /// Checking user enter valid or not
@@ -31,7 +31,7 @@ namespace LoginScreenDemo.Business
             }
             else
             {
-                RollName = oLoginDetail.Role;
+                RoleName = oLoginDetail.Role;
                 return true;
             }
         }

@@ -10,7 +10,7 @@ namespace LoginScreenDemo.Controllers
     public class HomeController : Controller
     {
         #region Properties
-        LoginManager loginManeger;
+        LoginManager loginManager;
         #endregion
 
         #region Constructor
@@ -21,7 +21,7 @@ namespace LoginScreenDemo.Controllers
 
         public HomeController()
         {
-            loginManeger = new LoginManager();
+            loginManager = new LoginManager();
         }
         #endregion
 
@@ -51,12 +51,12 @@ namespace LoginScreenDemo.Controllers
                 string url = string.Empty; 
                 if (!ModelState.IsValid)
                     return PartialView("Login", loginVM);
-                bool isValidUser = loginManeger.ValidateLogin(loginVM);
+                bool isValidUser = loginManager.ValidateLogin(loginVM);
                 if (isValidUser)
                 {  
                       FormsAuthentication.SetAuthCookie(loginVM.LoginName, false);
                     Session["LoginName"] = loginVM.LoginName;
-                    Session["Role"] = loginManeger.RollName;
+                    Session["Role"] = loginManager.RoleName;
                     return Content("1");
                 }
                 else
@@ -93,7 +93,7 @@ namespace LoginScreenDemo.Controllers
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-                loginManeger.studentContext.Dispose();
+                loginManager.studentContext.Dispose();
             base.Dispose(disposing);
         }
         #endregion
