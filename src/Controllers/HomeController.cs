@@ -48,7 +48,6 @@ namespace LoginScreenDemo.Controllers
             try
             {
                 
-                string url = string.Empty; 
                 if (!ModelState.IsValid)
                     return PartialView("Login", loginVM);
                 bool isValidUser = loginManager.ValidateLogin(loginVM);
@@ -61,14 +60,13 @@ namespace LoginScreenDemo.Controllers
                 }
                 else
                 {
-                    url = Url.Action("Index", "Home");
                     ModelState.AddModelError("", "Invalid user name and password!");
                     return PartialView("Login", loginVM);
                 }
             }
             catch(Exception e)
             {
-                return Content(e.Message.ToString());
+                return Content(e.Message);
             }   
            
             
