@@ -29,7 +29,7 @@ public sealed class Site : IDisposable
                 client.GetAsync("/").Result.EnsureSuccessStatusCode();
                 return;
             }
-            catch (AggregateException) when (!process.HasExited && waited.Elapsed < TimeSpan.FromMinutes(5)) { }
+            catch (Exception) when (!process.HasExited && waited.Elapsed < TimeSpan.FromMinutes(5)) { }
         }
     }
 
