@@ -12,11 +12,12 @@ public sealed class Site : IDisposable
 {
     readonly Process process;
     public readonly Uri Address;
+    public static readonly string Root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
 
     public Site()
     {
         int port = FreePort(), fcgiPort = FreePort();
-        var start = new ProcessStartInfo("bash", Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../start.sh")));
+        var start = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh"));
         start.Environment["PORT"] = port.ToString();
         start.Environment["FCGI_PORT"] = fcgiPort.ToString();
         process = Process.Start(start)!;
@@ -90,7 +91,7 @@ public class SiteTests(Site site) : IClassFixture<Site>
         Assert.Contains("Invalid user name and password!", answer);
 
         // The table holds a salted hash of the password, and that hash doesn't log in itself.
-        var read = Process.Start(new ProcessStartInfo("sqlite3", [Path.Combine(AppContext.BaseDirectory, "../../../../src/App_Data/Student.db"), "SELECT Password FROM tblLogin WHERE LoginName = 'moniter'"]) { RedirectStandardOutput = true })!;
+        var read = Process.Start(new ProcessStartInfo("sqlite3", [Path.Combine(Site.Root, "src/App_Data/Student.db"), "SELECT Password FROM tblLogin WHERE LoginName = 'moniter'"]) { RedirectStandardOutput = true })!;
         var stored = read.StandardOutput.ReadToEnd().Trim();
         Assert.NotEqual("moniter123", stored);
         Assert.Contains("Invalid user name and password!", await Login(Client(), "moniter", stored));
